@@ -54,7 +54,7 @@ public class BubbleShield : MonoBehaviour
 			m_shieldButton.SetActive(false);
 		}
 		
-		if(m_shieldAction.controlState == UIButton.CONTROL_STATE.PRESSED && !m_shieldUsed)
+		if(m_shieldAction.controlState == UIButton.CONTROL_STATE.ACTIVE && !m_shieldUsed)
 		{
 			m_shieldActive = true;
 			m_shieldUsed = true;
