@@ -21,7 +21,8 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static List<MonoBehaviour> loadingAwakes;
-		static int frame = -1, pendingScene = -1;
+		internal static int frame = -1;
+		static int pendingScene = -1;
 		static AsyncOperation pendingLoad;
 
 		/// <summary>Exceptions that scripts threw; the engine logs them and goes on.</summary>
@@ -130,6 +131,7 @@ namespace UnityEngine
 			routines.Clear();
 			errors.Clear();
 			keys.Clear();
+			Debug.Forget();
 			frame = -1;
 			pendingScene = -1;
 			sceneName = null;
@@ -338,7 +340,26 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Console.WriteLine(message); }
+		static string last;
+		static int repeats;
+
+		/// <summary>Prints a message; repeats of the same line are collapsed, as the engine's console can.</summary>
+		public static void Log(object message)
+		{
+			string text = Convert.ToString(message);
+			if (text == last)
+			{
+				repeats++;
+				return;
+			}
+			if (repeats > 0)
+				Console.WriteLine("(the line above {0} more times)", repeats);
+			last = text;
+			repeats = 0;
+			Console.WriteLine(text);
+		}
+
+		internal static void Forget() { last = null; repeats = 0; }
 	}
 
 	public enum KeyCode { None, Space, A, D, Escape }

@@ -75,6 +75,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelf = true, prefab, kept;
+		internal readonly int born = EngineHost.frame;
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; private set; }

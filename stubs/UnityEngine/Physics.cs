@@ -88,9 +88,10 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<long> touching = new HashSet<long>();
 
-		static List<Collider> Colliders()
+		// An object made during this frame joins the physics on the next one, after its scripts' Start.
+		static List<Collider> Colliders(bool settled)
 		{
-			return EngineHost.objects.Where(o => o && o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>()).Where(c => c.enabled).ToList();
+			return EngineHost.objects.Where(o => o && o.activeInHierarchy && (!settled || o.born < EngineHost.frame)).SelectMany(o => o.GetComponents<Collider>()).Where(c => c.enabled).ToList();
 		}
 
 		internal static void Step(float dt)
@@ -98,7 +99,7 @@ namespace UnityEngine
 			foreach (GameObject o in EngineHost.objects.ToList())
 				if (o && o.activeInHierarchy && o.rigidbody)
 					o.rigidbody.Step(dt);
-			List<Collider> colliders = Colliders();
+			List<Collider> colliders = Colliders(true);
 			HashSet<long> now = new HashSet<long>();
 			List<Collider[]> entered = new List<Collider[]>();
 			for (int i = 0; i < colliders.Count; i++)
@@ -148,7 +149,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			Vector3 d = direction.normalized;
 			float best = maxDistance;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in Colliders(false))
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
