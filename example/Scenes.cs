@@ -89,7 +89,7 @@ public static class Scenes
 		hele.m_wayPointListParent = waypoints;
 		hele.m_GUIObject = title;
 
-		GameObject cam = Camera(0, 3, 10);
+		GameObject cam = Camera(3, 10, 5);
 		Add<GlobalRenderSettings>(cam).m_ambColor = new Color(0.5f, 0.5f, 0.5f);
 
 		GameObject gui = Make("GUI", null, 0, 1000, 0);

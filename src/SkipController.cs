@@ -22,6 +22,7 @@ public sealed class SkipController : SingletonBase<SkipController>
 		//default skip number
 		if (PlayerPrefs.GetString ("FirstTimePlaying") == string.Empty) {
 			this.NumSkips = 3;
+			PlayerPrefs.SetInt ("NumberOfSkips", NumSkips);
 			PlayerPrefs.SetString ("FirstTimePlaying", "0");
 		} else {
 			int _numSkipsSaved = PlayerPrefs.GetInt ("NumberOfSkips");

@@ -75,6 +75,14 @@ public abstract class GameTest
 			Do("wait 0.3", "hold space 0.3");
 	}
 
+	/// <summary>Plays the loaded level from the pad to the landing platform and the win panel.</summary>
+	protected static void FlyAndLand()
+	{
+		Do("wait 0.5");
+		Hover(8);
+		Do("wait 3");
+	}
+
 	/// <summary>What the game and the stand-ins print while the action runs.</summary>
 	protected static string Printed(Action action)
 	{

@@ -93,6 +93,9 @@ public class ProgressTests : GameTest
 	public void SkipsStartAtThreeAreKeptAndTenOnceBought()
 	{
 		Assert.Equal(3, SkipController.Instance.NumSkips);
+		PlayerPrefs.Save();
+		NewRun();
+		Assert.Equal(3, SkipController.Instance.NumSkips);
 		SkipController.Instance.UseSkip();
 		PlayerPrefs.Save();
 		NewRun();
