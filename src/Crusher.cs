@@ -31,15 +31,15 @@ public class Crusher : MonoBehaviour {
 		switch(m_moveState)	{
 			case 0:
 				m_crusherTop.transform.Translate(Vector3.down*m_crusherSpeed*Time.deltaTime, Space.World);
-				// Up times negative speed moves the bottom half up, toward the top half.
-				m_crusherBottom.transform.Translate(Vector3.up*-m_crusherSpeed*Time.deltaTime, Space.World);
+				// The bottom half moves up, toward the top half.
+				m_crusherBottom.transform.Translate(Vector3.up*m_crusherSpeed*Time.deltaTime, Space.World);
 				if(Vector3.Distance(m_crusherTop.transform.position, m_crusherBottom.transform.position) < 2.5F)	{
 					m_moveState = 1;
 				}
 				break;
 			case 1:
 				m_crusherTop.transform.Translate(Vector3.down*-m_crusherSpeed*Time.deltaTime, Space.World);
-				m_crusherBottom.transform.Translate(Vector3.up*m_crusherSpeed*Time.deltaTime, Space.World);
+				m_crusherBottom.transform.Translate(Vector3.up*-m_crusherSpeed*Time.deltaTime, Space.World);
 				// Reopening stops only beyond the original gap, so the halves overshoot slightly
 				// each cycle.
 				if(Vector3.Distance(m_crusherTop.transform.position, m_crusherBottom.transform.position) > m_origDist)	{

@@ -11,9 +11,8 @@ public class HoleWallScript : MonoBehaviour {
 		if(m_moving) {
 			transform.Translate(Mathf.Cos(m_moveTimer)*(m_moveDistance*Time.deltaTime),Mathf.Sin(m_moveTimer)*(m_moveDistance*Time.deltaTime),0.0f,Space.Self);
 		}
-		// Reset at 360 regardless; sin and cos stay continuous only because 360 is close to a
-		// multiple of 2π.
-		if(m_moveTimer > 360.0F)
-			m_moveTimer = 0.0F;
+		// Whole turns are taken off, so sin and cos go on without a jump.
+		if(m_moveTimer > 2.0F * Mathf.PI)
+			m_moveTimer -= 2.0F * Mathf.PI;
 	}
 }

@@ -155,8 +155,8 @@ public class MenuInvokeMethods : MonoBehaviour {
         //Adjust sound on button display
         if (m_soundOnButton && m_soundOffButton)
         {
-            // A missing key reads as 0, meaning sound off.
-            bool soundOn = PlayerPrefs.GetInt("SoundOn") != 0;
+            // Read as CameraScript applies it: 0, as a missing key reads, means sound on.
+            bool soundOn = PlayerPrefs.GetInt("SoundOn") == 0;
             if (soundOn)
             {
                 m_soundOnButton.gameObject.active = false;
@@ -445,7 +445,7 @@ public class MenuInvokeMethods : MonoBehaviour {
     //Swap the sound on/off
     private void SwitchSounds()
     {
-        // Any nonzero value counts as on, so anything but 0 switches sound off.
+        // 0 is on, as CameraScript applies it, so 0 switches sound off and anything else on.
         if (PlayerPrefs.GetInt("SoundOn") == 0)
         {
             PlayerPrefs.SetInt("SoundOn", 1);

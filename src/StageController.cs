@@ -162,9 +162,8 @@ public class StageController : MonoBehaviour
 
     public void NextLevel()
     {
-        // Wraps back to level 0 after level 17, so levels 18 to 20 are never reached this way even
-        // though 21 exist.
-        currentLevel = (currentLevel < 17) ? currentLevel + 1 : 0;
+        // Wraps back to level 0 after the last level.
+        currentLevel = (currentLevel < maxLevel - 1) ? currentLevel + 1 : 0;
 
         UnlockLevel(currentStage, currentLevel);
     }
@@ -418,9 +417,8 @@ public class StageController : MonoBehaviour
         }
 
         Debug.Log("Setting the new game centre scores current: " + currentBest + " New time: " + allTimes);
-        // The comparison uses the raw sum while the stored value is the sum divided by 21, so the
-        // two are on different scales.
-        if ((allTimes < currentBest) || (currentBest <= 0))
+        // The stored value is the sum divided by 21, so the sum is compared on that scale.
+        if ((allTimes / 21f < currentBest) || (currentBest <= 0))
         {
             Debug.Log("Sending the new game centre score: " + allTimes/21f);
             // Stores the average over 21 levels, e.g. a sum of 420 stores 20.
