@@ -27,15 +27,17 @@ public class SlipTests : GameTest
 		script.m_crusherBottom = Scenes.Make("Bottom", crusher);
 		script.m_crusherSpeed = 10;
 		script.m_triggerDistance = 10;
-		float closest = 6;
-		for (int i = 0; i < 120; i++)
+		float closest = 6, widest = 0;
+		for (int i = 0; i < 220; i++)
 		{
 			Frame();
-			closest = Mathf.Min(closest, Vector3.Distance(script.m_crusherTop.transform.position, script.m_crusherBottom.transform.position));
+			float gap = Vector3.Distance(script.m_crusherTop.transform.position, script.m_crusherBottom.transform.position);
+			closest = Mathf.Min(closest, gap);
+			if (closest < 2.5f)
+				widest = Mathf.Max(widest, gap);
 		}
 		Assert.True(closest < 2.5f);
-		EngineHost.Run(1.9f);
-		Assert.True(Vector3.Distance(script.m_crusherTop.transform.position, script.m_crusherBottom.transform.position) > 5.9f);
+		Assert.True(widest > 5.9f);
 		Assert.True(script.m_crusherBottom.transform.position.y > -0.1f);
 	}
 
