@@ -1,5 +1,6 @@
 // Stand-in for the OpenFeint leaderboard service: one local player, signed in by Init; scores and
 // achievements live in memory for the run. Lists come back as Java-style objects (size(), get(i)).
+// Only a test's own call (offline) makes the sign-in fail, as it does without a network.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -22,11 +23,12 @@ public class OpenFeintFacade
 	static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 	static readonly HashSet<string> unlocked = new HashSet<string>();
 	static bool initialized;
+	internal static bool offline;
 
 	public void Init(string appName, string key, string secret, string id, int unused)
 	{
-		initialized = true;
-		Debug.Log("[OpenFeint] " + player.name + " signed in");
+		initialized = !offline;
+		Debug.Log("[OpenFeint] " + player.name + (offline ? " could not sign in" : " signed in"));
 	}
 
 	public bool isInitialized() { return initialized; }
@@ -62,6 +64,6 @@ public class OpenFeintFacade
 	{
 		scores.Clear();
 		unlocked.Clear();
-		initialized = false;
+		initialized = offline = false;
 	}
 }
