@@ -200,7 +200,7 @@ namespace UnityEngine
 		static void Report(Exception e)
 		{
 			errors.Add(e);
-			Debug.Log(e);
+			Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace.Split('\n')[0]);
 		}
 
 		internal static void Awaken(MonoBehaviour b)
