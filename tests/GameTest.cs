@@ -10,7 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	static GameTest() { Scenes.Register(); }
 
@@ -19,6 +19,8 @@ public abstract class GameTest
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
 		NewRun();
 	}
+
+	public void Dispose() { File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS_PATH")); }
 
 	/// <summary>A new start of the app: everything is forgotten but the preferences file.</summary>
 	protected static void NewRun()
@@ -99,6 +101,15 @@ public abstract class GameTest
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+
+	/// <summary>A tagged box of the given size, as an obstacle or pickup is in a level.</summary>
+	protected static GameObject Thing(string name, string tag, GameObject parent, float x, float y, float z, float size)
+	{
+		GameObject thing = Scenes.Make(name, parent, x, y, z);
+		thing.tag = tag;
+		Scenes.Box(Scenes.Scaled(thing, size, size, size));
+		return thing;
 	}
 
 	protected static Helecopter Copter { get { return Get<Helecopter>("Player"); } }

@@ -7,14 +7,6 @@ public class HazardTests : GameTest
 {
 	static GameObject Container { get { return Find("GameContainer"); } }
 
-	static GameObject Thing(string name, string tag, float x, float y, float z, float size = 1)
-	{
-		GameObject thing = Scenes.Make(name, Container, x, y, z);
-		thing.tag = tag;
-		Scenes.Box(Scenes.Scaled(thing, size, size, size));
-		return thing;
-	}
-
 	static int Count(string name) { return EngineHost.sceneObjects.Count(o => o.name == name); }
 
 	[Fact]
@@ -82,7 +74,7 @@ public class HazardTests : GameTest
 		foreach (string hazard in new[] { "FlamePipe", "LazerBody" })
 		{
 			Load("City1");
-			GameObject thing = Thing(hazard, hazard == "FlamePipe" ? "FlamePipe" : "Untagged", 0, 4.5f, 8, 4);
+			GameObject thing = Thing(hazard, hazard == "FlamePipe" ? "FlamePipe" : "Untagged", Container, 0, 4.5f, 8, 4);
 			if (hazard == "FlamePipe")
 				Scenes.Add<ParticleEmitter>(Scenes.Add<FlamePipe>(thing).m_flameParticle = Scenes.Make("Flame", thing));
 			Do("wait 0.5", "hold space 0.6");
@@ -149,7 +141,7 @@ public class HazardTests : GameTest
 	public void ARoofSpikeShakesWhenTheCopterIsNearFallsWhenCloserAndBreaksOnImpact()
 	{
 		Load("City1");
-		GameObject spike = Thing("Spike", "Untagged", 0, 9, 12);
+		GameObject spike = Thing("Spike", "Untagged", Container, 0, 9, 12, 1);
 		Scenes.Add<Rigidbody>(spike).isKinematic = true;
 		RoofSpike script = Scenes.Add<RoofSpike>(spike);
 		script.m_triggerDistance = 4;
@@ -177,7 +169,7 @@ public class HazardTests : GameTest
 		Scenes.Add<RoofCollision>(sensor);
 		Do("wait 0.2");
 		Vector3 before = Copter.transform.position;
-		Thing("Roof", "Roof", 0, 1, 0, 2);
+		Thing("Roof", "Roof", Container, 0, 1, 0, 2);
 		Frame();
 		Assert.Equal(before.y - 0.5f, Copter.transform.position.y, 3);
 		Assert.Equal(5.5f, Copter.GetAccelSpeed());

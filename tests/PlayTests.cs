@@ -132,9 +132,7 @@ public class PlayTests : GameTest
 	public void AStarBoostsAndASecondStacks()
 	{
 		Load("City1");
-		GameObject second = Scenes.Make("Star2", Find("GameContainer"), 0, 5, 14);
-		second.tag = "Star";
-		Scenes.Box(Scenes.Scaled(second, 4, 4, 2));
+		Thing("Star2", "Star", Find("GameContainer"), 0, 5, 14, 4);
 		Do("wait 0.5");
 		Hover(2);
 		float picked = Time.time;
@@ -164,9 +162,7 @@ public class PlayTests : GameTest
 	public void HittingAnObstacleCrashes()
 	{
 		Load("City1");
-		GameObject wall = Scenes.Make("Wall", Find("GameContainer"), 0, 4, 6);
-		wall.tag = "Obsticle";
-		Scenes.Box(Scenes.Scaled(wall, 10, 10, 1));
+		Thing("Wall", "Obsticle", Find("GameContainer"), 0, 4, 8, 6);
 		Do("wait 0.5");
 		Hover(3);
 		Assert.False(Copter.GetAlive());

@@ -5,14 +5,6 @@ using Xunit;
 
 public class PowerUpTests : GameTest
 {
-	static GameObject Thing(string name, string tag, GameObject parent, float z)
-	{
-		GameObject thing = Scenes.Make(name, parent, 0, 4.5f, z);
-		thing.tag = tag;
-		Scenes.Box(Scenes.Scaled(thing, 4, 4, 4));
-		return thing;
-	}
-
 	[Fact]
 	public void TheBoughtBlasterFiresLeftThenRightAndItsRocketsDestroyWhatTheyMeet()
 	{
@@ -20,8 +12,8 @@ public class PowerUpTests : GameTest
 		Load("City1");
 		GameObject container = Find("GameContainer");
 		GameObject crate = Scenes.Make("Crate", container);
-		Thing("CrateBody", "Obsticle", crate, 14);
-		GameObject baddie = Thing("Baddie", "Enemy", container, 22);
+		Thing("CrateBody", "Obsticle", crate, 0, 4.5f, 14, 4);
+		GameObject baddie = Thing("Baddie", "Enemy", container, 0, 4.5f, 22, 4);
 		GameObject left = Find("LeftRocket"), right = Find("RightRocket");
 		Do("wait 0.5", "hold space 0.6", "hold space BaddieBlaster 0.1");
 		Assert.Null(left.transform.parent);
@@ -52,7 +44,7 @@ public class PowerUpTests : GameTest
 	{
 		ShopController.Instance.purchasedItem("BubbleShield").purchased = true;
 		Load("City1");
-		GameObject pipe = Thing("Pipe", "FlamePipe", Find("GameContainer"), 12);
+		GameObject pipe = Thing("Pipe", "FlamePipe", Find("GameContainer"), 0, 4.5f, 12, 4);
 		Scenes.Add<ParticleEmitter>(Scenes.Add<FlamePipe>(pipe).m_flameParticle = Scenes.Make("Flame", pipe));
 		Do("wait 0.5", "hold space 0.6", "hold space BubbleShieldButton 0.1");
 		BubbleShield shield = Find("BubbleShield(Clone)").GetComponent<BubbleShield>();
