@@ -374,7 +374,7 @@ public static class Scenes
 	}
 
 	// The bubble shield: five trigger faces (0 left, 1 right, 2 bottom, 3 top, 4 front) around the
-	// copter, which flies turned 180 degrees about y.
+	// copter, which flies turned 180 degrees about y. Rays (the copter's shadow) pass through them.
 	static GameObject Bubble()
 	{
 		GameObject bubble = Tagged(EngineHost.Prefab(Make("BubbleShield")), "Bubble");
@@ -386,6 +386,7 @@ public static class Scenes
 		for (int side = 0; side < 5; side++)
 		{
 			GameObject face = Tagged(Make("Face" + side, bubble, faces[side, 0], faces[side, 1], faces[side, 2]), "Bubble");
+			face.layer = 2;
 			Scaled(face, side < 2 ? 0.2f : 2, side == 2 || side == 3 ? 0.2f : 2, side == 4 ? 0.2f : 2);
 			Box(face, true);
 			Add<BubbleCollision>(face).m_bubbleSide = side;

@@ -86,6 +86,27 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void TheShadowCameraAndHudFollowTheCopter()
+	{
+		StageController.Instance.SetBestTime(7.25f);
+		Load("City1");
+		GameObject roof = Thing("Roof", "Roof", Find("GameContainer"), 10, 20, 0, 1);
+		Do("wait 0.5", "hold space 0.6");
+		Transform copter = Copter.transform, shadow = Find("Shadow(Clone)").transform;
+		Assert.Equal(11, roof.layer);
+		Assert.True(shadow.renderer.enabled);
+		Assert.Equal(0.5f, shadow.position.y, 3);
+		Assert.InRange(shadow.localScale.x, 1.5f + 3 * copter.position.y - 0.5f, 1.5f + 3 * copter.position.y + 0.5f);
+		Assert.True(Find("Main Camera").transform.position == copter.position + new Vector3(0, 2.5f, -7));
+		Assert.Equal("Time: " + Copter.GetLevelTimeString(), Get<SpriteText>("LevelTime").Text);
+		Assert.Equal("7.25", Get<SpriteText>("BestTimeText").Text);
+		Assert.Equal("Level: 1", Get<SpriteText>("LevelNumber").Text);
+		Thing("Crate", "Obsticle", Find("GameContainer"), 0, 0.5f, copter.position.z + 2, 2);
+		Do("wait 0.3");
+		Assert.False(shadow.renderer.enabled);
+	}
+
+	[Fact]
 	public void TheSelectedCopterSetsSpeedAndPatternsAndTheSkinFollowsTheSetting()
 	{
 		PlayerPrefs.SetString("SelectedCopter", "CrazyCopter");

@@ -138,9 +138,10 @@ namespace UnityEngine
 						EngineHost.Send(m, message, arg);
 		}
 
+		// By default a ray passes through layer 2, "Ignore Raycast", as in the engine.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, -1);
+			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, ~(1 << 2));
 		}
 
 		/// <summary>The nearest box that the ray enters within maxDistance; a box holding the origin is not hit.</summary>
