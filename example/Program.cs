@@ -3,6 +3,7 @@
 //   wait S | hold NAME... S | tap OBJECT METHOD | answer BUTTON | pause | resume | show
 // At the end of input the app quits and its preferences are saved.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -64,9 +65,18 @@ public static class Program
 
 	static GameObject Find(string name) { return EngineHost.sceneObjects.FirstOrDefault(o => o.name == name && o.activeInHierarchy); }
 
-	// Holds keys (space, a, d) and on-screen buttons (by object name) down for a time.
-	static void Hold(string[] names, float seconds)
+	// Holds keys (space, a, d) and on-screen buttons (by object name, which may have spaces) down for a time.
+	static void Hold(string[] words, float seconds)
 	{
+		List<string> names = new List<string>();
+		for (int i = 0; i < words.Length; )
+		{
+			int j = words.Length;
+			while (j > i + 1 && !Find(string.Join(" ", words, i, j - i)))
+				j--;
+			names.Add(string.Join(" ", words, i, j - i));
+			i = j;
+		}
 		UIButton[] buttons = names.Select(Find).Where(o => o).Select(o => o.GetComponent<UIButton>()).Where(b => b).ToArray();
 		KeyCode[] keys = names.Select(Key).Where(k => k != KeyCode.None).ToArray();
 		foreach (string name in names)

@@ -144,9 +144,8 @@ public class PlayTests : GameTest
 		Screen.width = 1280;
 		Frame();
 		Assert.False(Copter.m_rightMove);
-		Get<UIActionBtn>("left button").SetControlState(UIButton.CONTROL_STATE.ACTIVE);
-		Frame();
-		Assert.True(Copter.m_leftMove);
+		Do("hold space left button 0.1");
+		Assert.True(Copter.m_leftMove && Copter.m_liftMove);
 	}
 
 	[Fact]

@@ -144,6 +144,7 @@ namespace UnityEngine
 			Screen.height = 480;
 			Screen.dpi = 240;
 			AudioListener.volume = 1f;
+			RenderSettings.fog = true;
 			Random.source = new System.Random(1);
 			PlayerPrefs.Forget();
 			Physics.touching.Clear();
