@@ -25,8 +25,6 @@ namespace UnityEngine
 		static int pendingScene = -1;
 		static AsyncOperation pendingLoad;
 
-		/// <summary>Exceptions that scripts threw; the engine logs them and goes on.</summary>
-		public static readonly List<Exception> errors = new List<Exception>();
 		public static string sceneName { get; private set; }
 		public static IEnumerable<GameObject> sceneObjects { get { return objects.Where(o => o); } }
 
@@ -129,7 +127,6 @@ namespace UnityEngine
 			objects.Clear();
 			doomed.Clear();
 			routines.Clear();
-			errors.Clear();
 			keys.Clear();
 			Debug.Forget();
 			frame = -1;
@@ -198,10 +195,10 @@ namespace UnityEngine
 			}
 		}
 
+		// A script's exception is logged and the engine goes on.
 		static void Report(Exception e)
 		{
-			errors.Add(e);
-			Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace.Split('\n')[0]);
+			Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + (e.StackTrace ?? "").Split('\n')[0]);
 		}
 
 		internal static void Awaken(MonoBehaviour b)
@@ -363,7 +360,7 @@ namespace UnityEngine
 		internal static void Forget() { last = null; repeats = 0; }
 	}
 
-	public enum KeyCode { None, Space, A, D, Escape }
+	public enum KeyCode { None, Space, A, D }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch

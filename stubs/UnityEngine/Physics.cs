@@ -73,7 +73,6 @@ namespace UnityEngine
 	{
 		Vector3 dir;
 		public Vector3 origin;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
 	}
 
