@@ -99,14 +99,15 @@ namespace UnityEngine
 				if (o && o.activeInHierarchy && o.rigidbody)
 					o.rigidbody.Step(dt);
 			List<Collider> colliders = Colliders(true);
+			Bounds[] boxes = colliders.Select(c => c.bounds).ToArray();
+			Rigidbody[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
 			HashSet<long> now = new HashSet<long>();
 			List<Collider[]> entered = new List<Collider[]>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ra == rb || !a.bounds.Intersects(b.bounds))
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || !boxes[i].Intersects(boxes[j]))
 						continue;
 					long key = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
 					now.Add(key);
