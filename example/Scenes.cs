@@ -251,9 +251,7 @@ public static class Scenes
 		for (int i = 0; i < 4; i++)
 			Add<AudioSource>(player);
 		GameObject prop = Tagged(Make("Prop", player, 0, 0.6f, 0), "Prop");
-		Rigidbody propBody = Add<Rigidbody>(prop);
-		propBody.isKinematic = true;
-		propBody.useGravity = false;
+		StillBody(prop);
 		GameObject model = WithRenderer("Model", player);
 		GameObject upgrades = Make("Upgrades", player);
 		foreach (string pattern in new[] { "agilityupgrade1", "agilityupgrade2", "speedupgrade1", "speedupgrade2" })
@@ -268,9 +266,7 @@ public static class Scenes
 			Add<ParticleEmitter>(Make("Flame", Make("Trail", rocket)));
 			Add<Renderer>(rocket);
 			Add<AudioSource>(rocket);
-			Rigidbody body = Add<Rigidbody>(rocket);
-			body.isKinematic = true;
-			body.useGravity = false;
+			StillBody(rocket);
 			Box(Scaled(rocket, 0.3f, 0.3f, 1), true);
 			PlayerMissile missile = Add<PlayerMissile>(rocket);
 			missile.m_explosion1 = explosion1;
@@ -331,6 +327,14 @@ public static class Scenes
 		align.topElements = top.transform;
 		align.rightButtons = right.transform;
 		align.GameButtons = buttons;
+	}
+
+	// A body that physics leaves where its parent or its script puts it.
+	static void StillBody(GameObject go)
+	{
+		Rigidbody body = Add<Rigidbody>(go);
+		body.isKinematic = true;
+		body.useGravity = false;
 	}
 
 	static Texture2D Skin(string name) { return new Texture2D { name = name }; }

@@ -29,10 +29,13 @@ namespace UnityEngine
 		public override int GetHashCode() { return id; }
 		public override string ToString() { return name; }
 
+		// The game object itself, or the one that a component is on.
+		static GameObject GameObjectOf(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
+
 		public static void Destroy(Object obj) { EngineHost.doomed.Add(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? ((Component)target).gameObject;
+			GameObject go = GameObjectOf(target);
 			while (go.transform.parent != null)
 				go = go.transform.parent.gameObject;
 			go.kept = true;
@@ -40,24 +43,23 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			Component c = original as Component;
-			GameObject source = c != null ? c.gameObject : (GameObject)original;
+			GameObject source = GameObjectOf(original);
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = GameObject.Copy(source, map);
 			copy.name = source.name + "(Clone)";
 			foreach (Object o in map.Values)
 				if (o is Component comp)
 					comp.Remap(map);
-			foreach (Object o in map.Values.ToList())
+			foreach (Object o in map.Values)
 				if (o is MonoBehaviour m)
 					EngineHost.Awaken(m);
-			return c != null ? map[c] : copy;
+			return map[original];
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object o = Instantiate(original);
-			Transform t = (o as GameObject ?? ((Component)o).gameObject).transform;
+			Transform t = GameObjectOf(o).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return o;
