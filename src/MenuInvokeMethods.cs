@@ -117,7 +117,7 @@ public class MenuInvokeMethods : MonoBehaviour {
 
     public void ShareIngameEmail()
     {
-        m_social.GameShareEmail(StageController.Instance.GetCurrentStageName(),StageController.Instance.CurrentLevel.ToString(),StageController.Instance.GetCurrentBestTime().ToString());
+        m_social.GameShareEmail(StageController.Instance.GetCurrentStageName(),(StageController.Instance.CurrentLevel+1).ToString(),StageController.Instance.GetCurrentBestTime().ToString());
     }
 
     //Setup external game stuff into this script

@@ -113,7 +113,7 @@ public class ServiceTests : GameTest
 		Do("wait 0.1");
 		string printed = Printed(() => Do("tap PanalMethods ShareIngameEmail"));
 		Assert.Contains("[Flurry] Email share from in game", printed);
-		Assert.Contains("I finished City Level 0 in 12.5!", printed);
+		Assert.Contains("I finished City Level 1 in 12.5!", printed);
 		Load("MainMenu");
 		Assert.Contains(CopyScript.menuEmailSubject, Printed(() => Do("tap Social MenuShareEmail")));
 		Assert.Contains("to: support@games.example", Printed(() => Do("tap Social Feedback")));
