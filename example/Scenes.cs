@@ -83,7 +83,7 @@ public static class Scenes
 		Make("Waypoint3", waypoints, -10, 6, 50);
 		Make("Waypoint4", waypoints, -10, 5, 10);
 		GameObject title = EngineHost.Prefab(Make("MenuTitle"));
-		Text("Title", title, "Crazy Copter 3D");
+		Text("Title", title, "Main menu");
 		MenuHele hele = Add<MenuHele>(copter);
 		hele.m_prop = Make("Prop", copter);
 		hele.m_wayPointListParent = waypoints;
