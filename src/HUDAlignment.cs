@@ -21,8 +21,8 @@ public class HUDAlignment : MonoBehaviour {
 		if(NPUtility.IsTablet()) {
             if (NadzBanner)
                 NadzBanner.renderer.enabled = false;
-			// topElements is used here without a null check, unlike above.
-			topElements.Translate(Vector3.up * 8.0f);
+			if(topElements != null)
+				topElements.Translate(Vector3.up * 8.0f);
 			
 			if(leftButtons) {
 				leftButtons.Translate(Vector3.left * 12.0f);

@@ -71,7 +71,7 @@ public class MenuHele : MonoBehaviour
 	
 		// CheckRotation reads the next waypoint too, so this guard keeps that index inside the
 		// list.
-		if(m_currentWaypoint < m_maxWaypoints - 2)
+		if(m_currentWaypoint < m_maxWaypoints - 1)
 		{
 			CheckRotation();
 		}

@@ -37,6 +37,8 @@ public class MonoBehaviourSingleton : MonoBehaviour
     {
         // Kept across scene loads so the single instance survives.
         DontDestroyOnLoad(this);
+        if (mInstance == null)
+            mInstance = this;
     }
 
 

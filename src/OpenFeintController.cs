@@ -19,7 +19,7 @@ public class OpenFeintController : MonoBehaviour
 	private const string jungleId = "948176";
 	private const string barnId = "948186";
 
-	private static OpenFeintFacade openFeint;
+	private static OpenFeintFacade openFeint = new OpenFeintFacade();
 	private static OpenFeintController instance;
 
 	private int currentLeaderboard;
@@ -129,8 +129,7 @@ public class OpenFeintController : MonoBehaviour
 	}
 	void Start()
     {
-        // Start creates the facade that the static Init, ReportScore and ViewDashboard use. Those
-        // throw if called before any controller has started.
+        // Start makes a fresh facade; the first comes with the class, so Awake's fetch has one.
         openFeint = new OpenFeintFacade();
         Init ();
 		stageSprite.PlayAnim(currentLeaderboard);
@@ -247,7 +246,8 @@ public class OpenFeintController : MonoBehaviour
                         string name = user.Get<string>("name");
 						
 						//Show it!
-						openFeint.InGameNotification("The highest score:"+highest,string.Empty);
+						if(i == 0)
+							openFeint.InGameNotification("The highest score:"+highest,string.Empty);
 						// Scores are stored as integers and shown divided by 21 with two decimals,
 						// so a stored 2100 displays as "100.00".
 						float actualScore = highest/21.0f;

@@ -32,7 +32,7 @@ public sealed class SkipController : SingletonBase<SkipController>
 	
 	public void AddSkips ()
 	{
-		this.NumSkips = 10;
+		this.NumSkips += 10;
 		PlayerPrefs.SetInt ("NumberOfSkips", NumSkips);
 	}
 	

@@ -485,6 +485,7 @@ public class StageController : MonoBehaviour
                     acquiredLevelsState = "100000000000000000000";
                     break;
                 case 2:
+                default:
                     acquiredLevelsState = "100000000000000000000";
                     break;
             }

@@ -14,6 +14,10 @@ public abstract class GameTest : IDisposable
 {
 	static GameTest() { Scenes.Register(); }
 
+	// The leaderboard controller's facade as a new process has it, before any scene runs.
+	static readonly FieldInfo facade = typeof(OpenFeintController).GetField("openFeint", BindingFlags.NonPublic | BindingFlags.Static);
+	static readonly object firstFacade = facade.GetValue(null);
+
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
@@ -30,6 +34,7 @@ public abstract class GameTest : IDisposable
 		Renew(ShopController.Instance);
 		Renew(SkipController.Instance);
 		Renew(FPSCounter.Instance);
+		facade.SetValue(null, firstFacade);
 		LoadGameScript.sceneToLoad = null;
 	}
 

@@ -21,6 +21,10 @@ public class LayoutTests : GameTest
 		Assert.Equal(new Vector3(40, 40, 0), Get<BoxCollider>("left button").size);
 		Assert.Equal(new Vector3(-12, -16, 0), Find("left button").transform.localPosition);
 		Assert.Equal(new Vector3(0, 4, 0), Find("BestTimeText").transform.localPosition);
+		HUDAlignment bare = Scenes.Add<HUDAlignment>(Scenes.Make("BareHud"));
+		bare.leftButtons = Scenes.Make("BareLeft").transform;
+		Frame();
+		Assert.Equal(-12, bare.leftButtons.localPosition.x);
 	}
 
 	[Fact]

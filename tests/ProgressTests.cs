@@ -59,6 +59,7 @@ public class ProgressTests : GameTest
 		Assert.True(StageController.Instance.IsStageUnlocked(2));
 		Assert.True(StageController.Instance.IsLevelUnlocked(2, 20));
 		Assert.False(StageController.Instance.IsStageUnlocked(3));
+		Assert.False(StageController.Instance.IsLevelUnlocked(3, 1));
 		PlayerPrefs.Save();
 		NewRun();
 		Assert.True(StageController.Instance.IsLevelUnlocked(1, 20));
@@ -90,7 +91,7 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
-	public void SkipsStartAtThreeAreKeptAndTenOnceBought()
+	public void SkipsStartAtThreeAreKeptAndTenMoreOnceBought()
 	{
 		Assert.Equal(3, SkipController.Instance.NumSkips);
 		PlayerPrefs.Save();
@@ -101,7 +102,7 @@ public class ProgressTests : GameTest
 		NewRun();
 		Assert.Equal(2, SkipController.Instance.NumSkips);
 		SkipController.Instance.AddSkips();
-		Assert.Equal(10, SkipController.Instance.NumSkips);
+		Assert.Equal(12, SkipController.Instance.NumSkips);
 	}
 
 	class Open : SingletonBase<Open>

@@ -46,7 +46,7 @@ public class ServiceTests : GameTest
 	[Fact]
 	public void TheLeaderboardListsTheBoardsScoresAndItsArrowsStepClampAndHide()
 	{
-		StartApp();
+		Assert.DoesNotContain("Exception", Printed(StartApp));
 		OpenFeintController.ReportScore(0, 2100f);
 		Do("tap Leaderboards GetHighScores");
 		UIScrollList list = Get<UIScrollList>("ScoreList");

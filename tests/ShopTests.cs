@@ -92,7 +92,7 @@ public class ShopTests : GameTest
 		SkipController.Instance.NumSkips = 1;
 		PurchaseManager.Instance.Purchase("10skips");
 		IABAndroidManager.Answer("succeeded", "10skips");
-		Assert.Equal(10, SkipController.Instance.NumSkips);
+		Assert.Equal(11, SkipController.Instance.NumSkips);
 		PurchaseManager.Instance.Purchase("stagesunlocked");
 		IABAndroidManager.Answer("succeeded", "stagesunlocked");
 		Assert.True(StageController.Instance.IsStageUnlocked(2));
