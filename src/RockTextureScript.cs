@@ -14,33 +14,33 @@ public class RockTextureScript : MonoBehaviour {
 		float scaleY = this.transform.localScale.y / 4;
 		float scaleZ = this.transform.localScale.z / 4;
 	
-		Transform _f = this.transform.GetChild(0);
-		Transform _3 = this.transform.GetChild(1);
+		Transform front = this.transform.GetChild(0);
+		Transform back = this.transform.GetChild(1);
 
-		Transform _000 = this.transform.GetChild(2);
-		Transform _010 = this.transform.GetChild(3);
-		Transform _100 = this.transform.GetChild(4);
-		Transform _110 = this.transform.GetChild(5);
+		Transform sideA = this.transform.GetChild(2);
+		Transform sideB = this.transform.GetChild(3);
+		Transform topA = this.transform.GetChild(4);
+		Transform topB = this.transform.GetChild(5);
 
-		float sizeX = _f.renderer.bounds.size.x / this.transform.collider.bounds.size.x;
-		float sizeY = _f.renderer.bounds.size.y / this.transform.collider.bounds.size.y;
-		float sizeZ = _100.renderer.bounds.size.z / this.transform.collider.bounds.size.z;
+		float sizeX = front.renderer.bounds.size.x / this.transform.collider.bounds.size.x;
+		float sizeY = front.renderer.bounds.size.y / this.transform.collider.bounds.size.y;
+		float sizeZ = topA.renderer.bounds.size.z / this.transform.collider.bounds.size.z;
 
-		_100.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleZ));
-		_110.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleZ));
-		_100.renderer.material.mainTexture = _topTexture;
-		_110.renderer.material.mainTexture = _topTexture;
+		topA.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleZ));
+		topB.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleZ));
+		topA.renderer.material.mainTexture = _topTexture;
+		topB.renderer.material.mainTexture = _topTexture;
 		//apply to the sides
-		_010.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleZ, scaleY));
-		_000.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleZ, scaleY));
-		_010.renderer.material.mainTexture = _sideTexture;
-		_000.renderer.material.mainTexture = _sideTexture;
+		sideB.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleZ, scaleY));
+		sideA.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleZ, scaleY));
+		sideB.renderer.material.mainTexture = _sideTexture;
+		sideA.renderer.material.mainTexture = _sideTexture;
 		
 		//apply to the front and back
-		_f.renderer.material.SetTextureScale("_MainTex", new Vector2(scaleX, scaleY));
-		_3.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleY));
-		_f.renderer.material.mainTexture = _frontTexture;
-		_3.renderer.material.mainTexture = _frontTexture;
+		front.renderer.material.SetTextureScale("_MainTex", new Vector2(scaleX, scaleY));
+		back.renderer.material.SetTextureScale("_MainTex",new Vector2(scaleX, scaleY));
+		front.renderer.material.mainTexture = _frontTexture;
+		back.renderer.material.mainTexture = _frontTexture;
 
 				
 		//set the correct collider size
