@@ -209,14 +209,14 @@ public class Ending : MonoBehaviour {
     private void SetAudio()
     {
         // Needs at least five AudioSources in this order: star one, two, three, lose, win.
-        GameObject obs = (GameObject)Instantiate(m_endingSounds);
+        GameObject sounds = (GameObject)Instantiate(m_endingSounds);
 
-        AudioSource[] listA = obs.GetComponents<AudioSource>();
-        m_starOne = listA[0];
-        m_starTwo = listA[1];
-        m_starThree = listA[2];
-        m_loseSound = listA[3];
-        m_winSound = listA[4];
+        AudioSource[] sources = sounds.GetComponents<AudioSource>();
+        m_starOne = sources[0];
+        m_starTwo = sources[1];
+        m_starThree = sources[2];
+        m_loseSound = sources[3];
+        m_winSound = sources[4];
     }
 
     /// <summary>

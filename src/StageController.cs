@@ -360,9 +360,9 @@ public class StageController : MonoBehaviour
     /// <summary>
     /// Only the first three stages may be unlocked, matching maxAvailableStage.
     /// </summary>
-    public bool CanUnlockStage(int m_stageIdx)
+    public bool CanUnlockStage(int stageIndex)
     {
-        if (m_stageIdx < 3)
+        if (stageIndex < 3)
         {
             return true;
         }

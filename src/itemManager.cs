@@ -58,7 +58,7 @@ public class itemManager : MonoBehaviour {
                 {
                     if (m_shopItems[i].GetSelected())
                     {
-                        CheckCopterSelection(i);
+                        CheckSkinSelection(i);
                     }
                     if (m_shopItems[i].GetBringInPanel())
                     {
@@ -103,7 +103,7 @@ public class itemManager : MonoBehaviour {
         }
     }
 
-    void CheckCopterSelection(int _idx)
+    void CheckSkinSelection(int _idx)
     {
         UnityEngine.Debug.Log("Check Copter Selection");
         m_setDefualt = false;

@@ -71,9 +71,9 @@ public class panelSettings : MonoBehaviour {
             return;
         }
         FlurryAndroid.logEvent(string.Format("Bought {0} in the shops", m_itemName));
-        itemManager shopItemScript = m_itemManager.GetComponent<itemManager>();
+        itemManager currentItemManager = m_itemManager.GetComponent<itemManager>();
         // Goes through the item manager that last opened this panel, set by SetCurrentItemManager.
-        shopItemScript.SetNewStatus(true, 1, m_totalCostVal);
+        currentItemManager.SetNewStatus(true, 1, m_totalCostVal);
         // Cleared so a second tap before the next Update spends nothing.
         m_totalCostVal = 0;
         UnityEngine.Debug.Log("Dismissing panel");
