@@ -6,11 +6,10 @@ public class FlameRing : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject flameRing1;
-		GameObject flameRing2;
 		
 		flameRing1 = (GameObject)Instantiate(m_flameRing1, transform.position, Quaternion.identity);
 		// The second ring is yawed 10 degrees from the first so the two copies do not overlap
 		// exactly.
-		flameRing2 = (GameObject)Instantiate(m_flameRing2, transform.position, Quaternion.Euler(new Vector3(flameRing1.transform.rotation.eulerAngles.x, flameRing1.transform.rotation.eulerAngles.y+10, flameRing1.transform.rotation.eulerAngles.z)));
+		Instantiate(m_flameRing2, transform.position, Quaternion.Euler(new Vector3(flameRing1.transform.rotation.eulerAngles.x, flameRing1.transform.rotation.eulerAngles.y+10, flameRing1.transform.rotation.eulerAngles.z)));
 	}
 }

@@ -66,7 +66,7 @@ public class LevelTiming : MonoBehaviour
 			}
 			else
 			{
-				m_spriteText.Text = "Time: " +m_heleScript.GetLevelTimeString(); ;
+				m_spriteText.Text = "Time: " +m_heleScript.GetLevelTimeString();
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public class MenuHele : MonoBehaviour
 		m_origPosition = transform.position;
 
 		
-		GameObject gui = (GameObject)Instantiate(m_GUIObject);
+		Instantiate(m_GUIObject);
 
 	}
 	

@@ -25,8 +25,7 @@ public sealed class SkipController : SingletonBase<SkipController>
 			PlayerPrefs.SetInt ("NumberOfSkips", NumSkips);
 			PlayerPrefs.SetString ("FirstTimePlaying", "0");
 		} else {
-			int _numSkipsSaved = PlayerPrefs.GetInt ("NumberOfSkips");
-			this.NumSkips = _numSkipsSaved;
+			this.NumSkips = PlayerPrefs.GetInt ("NumberOfSkips");
 		}
 	}
 	

@@ -424,10 +424,8 @@ public class StageController : MonoBehaviour
             // Stores the average over 21 levels, e.g. a sum of 420 stores 20.
             PlayerPrefs.SetFloat(string.Format("PlayerTotal{0}Score",GetCurrentStageName()), allTimes/21f);
 
-            float submitTime = allTimes;
-            
             // OPEN FEINT
-            OpenFeintController.ReportScore(CurrentStage, submitTime);
+            OpenFeintController.ReportScore(CurrentStage, allTimes);
         }
 
     }
@@ -501,8 +499,7 @@ public class StageController : MonoBehaviour
     public void UnlockAllStages()
     {
         // Marks the first three stages unlocked, matching MaxStage.
-        string acquiredLevelsState = "11100";
-        PlayerPrefs.SetString("StageController_StagesUnlocked", acquiredLevelsState);
+        PlayerPrefs.SetString("StageController_StagesUnlocked", "11100");
         for (int y = 0; y < MaxStage; y++)
         {
             // Fills levelUnlocked before it is overwritten below.

@@ -24,7 +24,6 @@ public class TeslaCoil : MonoBehaviour {
 	
 	void MoveXAxis()
 	{
-		RaycastHit	rayHit = new RaycastHit();
 		switch(m_xMoveFlag) {
 			case 0:
 				transform.Translate(Vector3.left*m_speed*Time.deltaTime, Space.World);
@@ -48,7 +47,6 @@ public class TeslaCoil : MonoBehaviour {
 	
 	void MoveZAxis()
 	{
-		RaycastHit	rayHit = new RaycastHit();
 		switch(m_zMoveFlag) {
 			case 0:
 				transform.Translate(Vector3.forward*m_speed*Time.deltaTime, Space.World);
