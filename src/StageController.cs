@@ -358,11 +358,11 @@ public class StageController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first three stages may be unlocked, matching maxAvailableStage.
+    /// Only the first three stages may be unlocked.
     /// </summary>
     public bool CanUnlockStage(int stageIndex)
     {
-        if (stageIndex < 3)
+        if (stageIndex < maxAvailableStage)
         {
             return true;
         }

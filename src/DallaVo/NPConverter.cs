@@ -1,5 +1,7 @@
 using System.Collections;
 
+using UnityEngine;
+
 namespace DallaVo
 {
 	public class NPConverter
@@ -18,14 +20,12 @@ namespace DallaVo
 		
 		public static float ConvertToRadians(float angleInDegrees)
 	    {
-	        // 6.28318548f = (2 * Pi * radians) / 360 degrees
-	        return (angleInDegrees / 360) * 6.28318548f;
+	        return (angleInDegrees / 360) * (2 * Mathf.PI);
 	    }
 
 	    public static float ConvertToDegrees(float angleInRadians)
 	    {
-	        // 57.295776f ~ 360 degrees / (2 * Pi * radians)
-	        return angleInRadians * 57.295776f;
+	        return angleInRadians * Mathf.Rad2Deg;
 	    }
 	}
 }
